@@ -74,7 +74,7 @@ namespace ImporterZdjec
 			if (wartosc.Length > 0) {
 				if (double.TryParse(wartosc, out wartoscdouble) == false)
 					wartosc = "";
-			
+				else
 				// Zaokrąglanie do dwóch kropek
 				wartosc = Math.Round(wartoscdouble, 2).ToString();
 			}
