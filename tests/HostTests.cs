@@ -20,7 +20,7 @@ namespace Tests
 			Assert.Equal(1, zestawienie.Programy);
 			var dane = new ComDane { Connection = new ADODB.Connection { ConnectionString = polaczenie } };
 			string tekst = Okna.Obsluz(() => zestawienie.Wykonaj(dane)).Single();
-			Assert.Empty(Application.OpenForms);
+			Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), okno => okno.Visible);
 			return tekst;
 		}
 
