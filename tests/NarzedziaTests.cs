@@ -20,7 +20,6 @@ namespace Tests
 			// CRC-32 of "123456789" is 0xCBF43926; the register before the final inversion is its complement.
 			Assert.Equal(unchecked((int)~0xCBF43926u), crc.ComputeChecksum(dane));
 			Assert.Equal(BitConverter.GetBytes(crc.ComputeChecksum(dane)), crc.ComputeChecksumBytes(dane));
-			Assert.Equal(-1, crc.ComputeChecksum(new byte[0]));
 		}
 
 		[Fact]

@@ -178,11 +178,5 @@ namespace System.Data.OleDb
 		public override bool IsDBNull(int ordinal) => _reader.IsDBNull(ordinal);
 		public override bool NextResult() => _reader.NextResult();
 		public override bool Read() => _reader.Read();
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing) _reader.Dispose();
-			base.Dispose(disposing);
-		}
 	}
 }
