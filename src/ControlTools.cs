@@ -171,24 +171,25 @@ namespace ImporterZdjec
 				// table.
 				myCommand.CommandTimeout = 240;
 				
-				OleDbDataReader myReader = myCommand.ExecuteReader();
+				using (OleDbDataReader myReader = myCommand.ExecuteReader()) {
 							
-				object[] values = new object[myReader.FieldCount];
+					object[] values = new object[myReader.FieldCount];
 				
-				for (int i = 0; i < myReader.FieldCount; i++) {
-					myDataView.Table.Columns.Add(new DataColumn(myReader.GetName(i), myReader.GetFieldType(i)));
+					for (int i = 0; i < myReader.FieldCount; i++) {
+						myDataView.Table.Columns.Add(new DataColumn(myReader.GetName(i), myReader.GetFieldType(i)));
+					}
+				
+					// BeginLoadData suspends constraint checks and events while the rows are added.
+					// The values array is reused for every row because Rows.Add copies its contents.
+					myDataView.Table.BeginLoadData();
+				
+					while(myReader.Read()) {
+						myReader.GetValues(values);
+						myDataView.Table.Rows.Add(values);
+					}
+				
+					myReader.Close();
 				}
-				
-				// BeginLoadData suspends constraint checks and events while the rows are added.
-				// The values array is reused for every row because Rows.Add copies its contents.
-				myDataView.Table.BeginLoadData();
-				
-				while(myReader.Read()) {
-					myReader.GetValues(values);
-					myDataView.Table.Rows.Add(values);
-				}
-				
-				myReader.Close();
 				
 				myDataView.Table.EndLoadData();
 			}

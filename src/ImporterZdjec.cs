@@ -29,9 +29,10 @@ namespace ImporterZdjec
 
 		public void Wykonaj(IZestawienieComDane pZestawienieComDane)
         {
-			frmMain mc = new frmMain((ADODB.Connection)(object)pZestawienieComDane.Connection);
-			// Modal, so Wykonaj returns only after the window closes.
-			mc.ShowDialog();
+			using (frmMain mc = new frmMain((ADODB.Connection)(object)pZestawienieComDane.Connection)) {
+				// Modal, so Wykonaj returns only after the window closes.
+				mc.ShowDialog();
+			}
 		}
 	}
 }

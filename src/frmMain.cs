@@ -180,6 +180,7 @@ namespace ImporterZdjec
 					MessageBox.Show(this, "Nie podano poprawnej lokalizacji ze zdjęciami.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 			}
+			this._processing = true;
 			
 			List<string> blad = new List<string>();
 			blad.Add("Import zdjęć");
@@ -197,6 +198,13 @@ namespace ImporterZdjec
 			// there is no division by zero.
 			decimal licznikPasków = (decimal)myProgressBar.Maximum / ((katalogi.Length == 0)?(1):(katalogi.Length)), myProgress = decimal.Zero;
 			
+			// Tworzenie zapytania do bazy
+			string sql = "SELECT tw_Id, tw_Symbol FROM tw__Towar";
+			sql += " WHERE 1=1";
+			if (checkSklepInternetowy.Checked) sql += " AND tw_SklepInternet = 1";
+			if (checkSprzedazMobilna.Checked) sql += " AND tw_SprzedazMobilna = 1";
+			if (checkSerwisAukcyjny.Checked) sql += " AND tw_SerwisAukcyjny = 1";
+			
 			// Usunięcie wszystkich wcześniejszych zdjęć dla towarów
 			foreach (string katalog in katalogi)
 			{
@@ -206,21 +214,14 @@ namespace ImporterZdjec
 				Application.DoEvents();
 				
 				using (OleDbCommand cmd = _connection.CreateCommand()) {
-					// LIKE with a trailing '%' deletes photos of every product whose symbol starts
-					// with the folder name; folder "AB" also clears "AB1" and "ABC".
-					cmd.CommandText = "DELETE FROM tw_ZdjecieTw WHERE zd_IdTowar IN (SELECT tw_Id FROM tw__Towar WHERE tw_Symbol LIKE ? + '%')";
+					// Deletes the photos of the product whose symbol equals the folder name, only when
+					// it passes the filters above, so that the import below replaces them.
+					cmd.CommandText = "DELETE FROM tw_ZdjecieTw WHERE zd_IdTowar IN (SELECT tw_Id FROM (" + sql + ") AS T WHERE tw_Symbol = ?)";
 					cmd.Parameters.Add(new OleDbParameter("@Symbol", Path.GetFileName(katalog)));
 					cmd.ExecuteNonQuery();
 				}
 				
 			}
-			
-			// Tworzenie zapytania do bazy
-			string sql = "SELECT tw_Id, tw_Symbol FROM tw__Towar";
-			sql += " WHERE 1=1";
-			if (checkSklepInternetowy.Checked) sql += " AND tw_SklepInternet = 1";
-			if (checkSprzedazMobilna.Checked) sql += " AND tw_SprzedazMobilna = 1";
-			if (checkSerwisAukcyjny.Checked) sql += " AND tw_SerwisAukcyjny = 1";
 			
 			DataView myDataView = ControlTools.GetDataView(this._connection, sql);
 		
@@ -236,7 +237,7 @@ namespace ImporterZdjec
 				Application.DoEvents();
 				
 				// Quotes are doubled because the folder name is embedded in a DataView filter
-				// expression. This match is exact, unlike the prefix match used for deletion.
+				// expression. This match is exact, as is the one used for deletion.
 				myDataView.RowFilter = "tw_Symbol = '" + Path.GetFileName(katalog).Replace("'", "''") + "'";
 
 				if (myDataView.Count == 0) {
@@ -269,7 +270,7 @@ namespace ImporterZdjec
 					   		
 					   		// wczytanie pliku
 					   		var obraz = new byte[1];
-					   		using (FileStream fs = new FileStream(zdjecie, FileMode.Open)) {
+					   		using (FileStream fs = new FileStream(zdjecie, FileMode.Open, FileAccess.Read)) {
 					   			obraz = new byte[fs.Length];
 					   			// A short read skips the file instead of storing a truncated
 					   			// image.
@@ -313,6 +314,7 @@ namespace ImporterZdjec
 			
 			this.Cursor = cursor;
 			this.Invoke(this.delegatePanelVisible, new object[] { false });
+			this._processing = false;
 			this.Refresh();
 			
 			blad.Add("");
@@ -365,6 +367,7 @@ namespace ImporterZdjec
 					MessageBox.Show(this, "Nie podano poprawnej lokalizacji do eksportu zdjęć.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 			}
+			this._processing = true;
 			
 			// Usunięcie katalogów wewnątrz katalogu eksportu
 			foreach (string directory in Directory.GetDirectories(txtKatalog.Text))

@@ -62,10 +62,10 @@ namespace Tests
 			Assert.Contains("Brak w bazie towarów o symbolu 'TALERZ'", linie);
 			Assert.Contains("Plik '" + zly + "' nie zawiera poprawnego zdjęcia.", linie);
 			Assert.Equal("Zakończono import zdjęć z katalogu '" + _katalog + "'", linie.Last());
-			// Photos of every product whose symbol starts with a folder name are gone; MISKA's stay.
+			// Only KUBEK's photos are replaced: KUBEK2 has no folder, TALERZ is outside the checked filter.
 			var wiersze = Baza.Wiersze("SELECT zd_Id, zd_IdTowar, zd_Zdjecie, zd_Glowne, zd_CRC FROM tw_ZdjecieTw ORDER BY zd_Id");
-			Assert.Equal(new object[] { 1, 2, 104 }, wiersze.Select(w => w[0]));
-			Assert.Equal(new object[] { 1, 1, 4 }, wiersze.Select(w => w[1]));
+			Assert.Equal(new object[] { 1, 2, 102, 103, 104 }, wiersze.Select(w => w[0]));
+			Assert.Equal(new object[] { 1, 1, 2, 3, 4 }, wiersze.Select(w => w[1]));
 			Assert.Equal(1, wiersze.Take(2).Count(w => (bool)w[3]));
 			Assert.Equal(new[] { jpg, png }.OrderBy(b => b.Length), wiersze.Take(2).Select(w => (byte[])w[2]).OrderBy(b => b.Length));
 			Assert.All(wiersze.Take(2), w => Assert.Equal(new Crc32().ComputeChecksum((byte[])w[2]), w[4]));
