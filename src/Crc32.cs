@@ -16,7 +16,7 @@ namespace ImporterZdjec
 			unchecked {
 				uint crc = 0xffffffff;
 				foreach (byte b in bytes) {
-					byte index = (byte) (((crc) & 0xff) ^ b);
+					byte index = (byte) ((crc & 0xff) ^ b);
 					crc = (crc >> 8) ^ table[index];
 				}
 				// The register is returned without the usual final inversion and cast to a signed
@@ -41,7 +41,7 @@ namespace ImporterZdjec
 					uint c = i;
 								for (int j = 8; j > 0; --j) {
 									if ((c & 1) == 1) {
-										c = (c >> 1) ^ (uint)(polynomial);
+										c = (c >> 1) ^ polynomial;
 									}
 									else {
 										c >>= 1;

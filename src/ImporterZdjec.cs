@@ -29,7 +29,7 @@ namespace ImporterZdjec
 
 		public void Wykonaj(IZestawienieComDane pZestawienieComDane)
         {
-			using (frmMain mc = new frmMain((ADODB.Connection)(object)pZestawienieComDane.Connection)) {
+			using (frmMain mc = new frmMain((ADODB.Connection)pZestawienieComDane.Connection)) {
 				// Modal, so Wykonaj returns only after the window closes.
 				mc.ShowDialog();
 			}
