@@ -58,8 +58,7 @@ namespace ImporterZdjec
 		{
 			InitializeComponent();
 			
-			string connectionString = "";
-			connectionString = con.ConnectionString;
+			string connectionString = con.ConnectionString;
 			// Appends a separator so the timeout and language settings below start a new key and
 			// do not join the last existing one.
 			if (!connectionString[connectionString.Length-1].Equals(";")) connectionString = connectionString + ";";
@@ -269,7 +268,7 @@ namespace ImporterZdjec
 					   		}
 					   		
 					   		// wczytanie pliku
-					   		var obraz = new byte[1];
+					   		byte[] obraz;
 					   		using (FileStream fs = new FileStream(zdjecie, FileMode.Open, FileAccess.Read)) {
 					   			obraz = new byte[fs.Length];
 					   			// A short read skips the file instead of storing a truncated
@@ -372,7 +371,7 @@ namespace ImporterZdjec
 			// Usunięcie katalogów wewnątrz katalogu eksportu
 			foreach (string directory in Directory.GetDirectories(txtKatalog.Text))
 			{
-				Directory.Delete(Path.Combine(txtKatalog.Text, directory), true);
+				Directory.Delete(directory, true);
 			}
 			
 			// buforowanie do raportu
@@ -461,7 +460,7 @@ namespace ImporterZdjec
 									// lokalizacja eksportu
 									string sciezkaDoPliku = Path.Combine(katalog_towaru, string.Format("{0}.{1}", (reader.GetBoolean(1) ? "1" : nr_zdjecia.ToString()), format_pliku));
 									
-									using(FileStream fs = new FileStream(Path.Combine(katalog_towaru, sciezkaDoPliku), FileMode.Create)) {
+									using(FileStream fs = new FileStream(sciezkaDoPliku, FileMode.Create)) {
 										fs.Write(zdjecie, 0, zdjecie.Length);
 									}
 								}
