@@ -22,10 +22,9 @@ namespace ImporterZdjec
             if (this.mySaveFileDialog.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            string fileName = this.mySaveFileDialog.FileName;
             // SaveFile with only a path writes rich-text format, matching the dialog's .rtf
             // filter.
-            this.txtBox.SaveFile(fileName);
+            this.txtBox.SaveFile(this.mySaveFileDialog.FileName);
         }
 
         protected override void Dispose(bool disposing)
@@ -37,7 +36,7 @@ namespace ImporterZdjec
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(frmPodsumowanie));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmPodsumowanie));
             this.cmdOk = new Button();
             this.cmdSave = new Button();
             this.txtBox = new RichTextBox();
@@ -75,7 +74,7 @@ namespace ImporterZdjec
             this.Controls.Add(this.cmdSave);
             this.Controls.Add(this.cmdOk);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.Icon = (System.Drawing.Icon)componentResourceManager.GetObject("$this.Icon");
+            this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmPodsumowanie";
